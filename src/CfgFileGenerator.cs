@@ -38,6 +38,7 @@ namespace PSXVCD
             inputFiles.Columns.Add("path", "Path");
             inputFiles.Columns.Add("file", "File");
             inputFiles.Columns["file"].Visible = false;
+            inputFiles.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells;
         }
 
         private void btnInputFilesAddElf_Click(object sender, EventArgs e)
@@ -604,7 +605,6 @@ namespace PSXVCD
             // inputFiles
             // 
             this.inputFiles.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.inputFiles.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells;
             this.inputFiles.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.inputFiles.ContextMenuStrip = this.contextMenuStrip;
             this.inputFiles.Location = new Point(16, 20);

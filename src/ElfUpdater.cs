@@ -10,7 +10,7 @@ namespace PSXVCD
 {
     public class ElfUpdater : Form
     {
-        Debug debugger = new Debug();
+        Debugger debugger = new Debugger();
         string latestElfFile, latestElfVersion, latestElfChecksum;
         int updatableFiles = 0;
 
@@ -35,6 +35,7 @@ namespace PSXVCD
             latestElfVersion = debugger.GetPopStarterVersion(latestElfFile);
             latestElfChecksum = debugger.GetMd5Hash(latestElfFile);
 
+            inputFiles.AllowUserToAddRows = false;
             inputFiles.Columns.Add("path", "Path");
             inputFiles.Columns.Add("version", "Version");
             inputFiles.Columns.Add("checksum", "Checksum");
@@ -58,7 +59,6 @@ namespace PSXVCD
 
             inputFiles.ReadOnly = true;
             inputFiles.AllowDrop = true;
-            inputFiles.AllowUserToAddRows = false;
             inputFiles.AllowUserToDeleteRows = false;
             inputFiles.AllowUserToOrderColumns = false;
             inputFiles.AllowUserToResizeColumns = true;
