@@ -51,6 +51,7 @@ namespace PSXVCD
 
             // This must be the first row added: later code treats index 0 as the bundled reference
             // file.
+            inputFiles.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             addElfFile(latestElfFile);
             inputFiles.Rows[0].Frozen = true;
             inputFiles.Rows[0].ReadOnly = true;
@@ -62,7 +63,6 @@ namespace PSXVCD
             inputFiles.AllowUserToDeleteRows = false;
             inputFiles.AllowUserToOrderColumns = false;
             inputFiles.AllowUserToResizeColumns = true;
-            inputFiles.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             inputFiles.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 
         }
