@@ -60,7 +60,7 @@ namespace PSXVCD
                 }
                 for (int i = 0; i < inputFiles.Columns.Count; i++)
                 {
-                    inputFiles.Columns[i].Width = -2;
+                    inputFiles.AutoResizeColumn(i);
                 }
             }
         }
@@ -612,6 +612,8 @@ namespace PSXVCD
             this.inputFiles.Size = new Size(898, 457);
             this.inputFiles.TabIndex = 6;
             this.inputFiles.CurrentCellDirtyStateChanged += new EventHandler(this.inputFiles_CurrentCellDirtyStateChanged);
+            this.inputFiles.DragDrop += new DragEventHandler(this.inputFiles_DragDrop);
+            this.inputFiles.DragEnter += new DragEventHandler(this.inputFiles_DragEnter);
             // 
             // contextMenuStrip
             // 
