@@ -96,7 +96,7 @@ namespace PSXVCD.Tests
             string outdated = Elf("XX.Old.elf", "POPStarter v0.9");
             Gui.Drop(form, outdated);
 
-            var dialogs = Gui.Answer(() => Gui.Click(form, "btnUpdate_Click"), ("Yes", null), ("OK", null));
+            var dialogs = Gui.Answer(() => Gui.Press(form, "btnUpdate"), ("Yes", null), ("OK", null));
 
             Assert.Equal(new[] { "Are you sure?", "Finished" }, dialogs);
             Assert.Equal(File.ReadAllBytes(bundled), File.ReadAllBytes(outdated));
@@ -109,7 +109,7 @@ namespace PSXVCD.Tests
         {
             byte[] before = File.ReadAllBytes(bundled);
 
-            var dialogs = Gui.Answer(() => Gui.Click(form, "btnUpdate_Click"), ("OK", null));
+            var dialogs = Gui.Answer(() => Gui.Press(form, "btnUpdate"), ("OK", null));
 
             Assert.Equal(new[] { "Error" }, dialogs);
             Assert.Equal(before, File.ReadAllBytes(bundled));

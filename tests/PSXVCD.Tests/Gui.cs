@@ -23,16 +23,46 @@ namespace PSXVCD.Tests
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
-        public static void Click(object form, string handler)
+        /// <summary>
+        /// Clicks the form's button or menu item, so its wired handler runs.
+        /// </summary>
+        public static void Press(object form, string control)
         {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            object item = Field<object>(form, control);
+            try
+            {
+                item.GetType().GetMethod("PerformClick", Type.EmptyTypes).Invoke(item, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
         }
 
+        /// <summary>
+        /// Drags the files onto the form's grid and drops them there, through the grid's events.
+        /// </summary>
         public static void Drop(object form, params string[] files)
         {
-            var data = new DataObject(DataFormats.FileDrop, files);
-            form.GetType().GetMethod("inputFiles_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(form, new object[] { null, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+            var grid = Field<DataGridView>(form, "inputFiles");
+            var drag = new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+            Raise(grid, "OnDragEnter", drag);
+            if (drag.Effect == DragDropEffects.Copy)
+            {
+                Raise(grid, "OnDragDrop", drag);
+            }
+        }
+
+        static void Raise(Control control, string method, DragEventArgs e)
+        {
+            try
+            {
+                typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
         }
 
         /// <summary>
