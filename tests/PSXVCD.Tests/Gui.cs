@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace PSXVCD.Tests
 {
     /// <summary>
-    /// Drives the program's windows as a user would: private handlers by reflection, and the
+    /// Drives the program's windows as a user would: its controls reached by reflection, and the
     /// program's own message boxes and file dialogs answered by a timer that finds them open.
     /// </summary>
     static class Gui
