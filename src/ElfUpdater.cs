@@ -49,9 +49,9 @@ namespace PSXVCD
                 c.SortMode = DataGridViewColumnSortMode.NotSortable;
             }
 
+            inputFiles.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             // This must be the first row added: later code treats index 0 as the bundled reference
             // file.
-            inputFiles.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             addElfFile(latestElfFile);
             inputFiles.Rows[0].Frozen = true;
             inputFiles.Rows[0].ReadOnly = true;
