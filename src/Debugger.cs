@@ -90,13 +90,13 @@ namespace PSXVCD
 		public string GetPopStarterVersion(string binary, bool second_attempt = false)
 		{
 			string version = "unsupported";
-			if(!System.IO.File.Exists(binary)) { version = "missing"; }
+			if(!System.IO.File.Exists(binary)) { return "missing"; }
 
 			try
 			{
 				string input;
 
-				using (System.IO.FileStream stream = new System.IO.FileStream(binary, System.IO.FileMode.Open))
+				using (System.IO.FileStream stream = new System.IO.FileStream(binary, System.IO.FileMode.Open, System.IO.FileAccess.Read))
 				{
 					using (System.IO.BinaryReader bin = new System.IO.BinaryReader(stream))
 					{
@@ -145,7 +145,7 @@ namespace PSXVCD
 		public string GetMd5Hash(string binary, bool second_attempt = false)
 		{
 			string version = "unsupported";
-			if (!System.IO.File.Exists(binary)) { version = "missing"; }
+			if (!System.IO.File.Exists(binary)) { return "missing"; }
 
 			try
 			{

@@ -71,6 +71,20 @@ namespace PSXVCD.Tests
                 Assert.Equal(new object[] { "POPStarter v1.0", checksum }, new[] { Grid.Rows[0].Cells["version"].Value, Grid.Rows[0].Cells["checksum"].Value });
             }
             Assert.Equal(Color.LightGreen, Grid.Rows[0].DefaultCellStyle.BackColor);
+
+            File.Move(bundled, bundled + ".bak");
+            try
+            {
+                using (var withoutBundled = new ElfUpdater())
+                {
+                    var row = Gui.Field<DataGridView>(withoutBundled, "inputFiles").Rows[0];
+                    Assert.Equal(new object[] { "missing", "missing" }, new[] { row.Cells["version"].Value, row.Cells["checksum"].Value });
+                }
+            }
+            finally
+            {
+                File.Move(bundled + ".bak", bundled);
+            }
         }
 
         [Fact]
