@@ -33,7 +33,7 @@ namespace PSXVCD
 
 			try
 			{
-				Process p = new Process()
+				using (Process p = new Process()
 				{
 					StartInfo = new ProcessStartInfo()
 					{
@@ -45,36 +45,40 @@ namespace PSXVCD
 						RedirectStandardInput = true,
 						CreateNoWindow = true,
 					}
-				};
-
-				p.Start();
-				p.StandardInput.Close();
-
-				while (!p.StandardOutput.EndOfStream)
+				})
 				{
-					string line = p.StandardOutput.ReadLine();
-					if (line.Trim() != "" && Regex.IsMatch(line, regexToMatch))
+					p.Start();
+					p.StandardInput.Close();
+
+					while (!p.StandardOutput.EndOfStream)
 					{
-						//found it, trim output and break
-						Regex r = new Regex(regexToMatch);
-						version = r.Match(line).Value;
-						break;
+						string line = p.StandardOutput.ReadLine();
+						if (line.Trim() != "" && Regex.IsMatch(line, regexToMatch))
+						{
+							//found it, trim output and break
+							Regex r = new Regex(regexToMatch);
+							version = r.Match(line).Value;
+							break;
 						
+						}
 					}
-				}
+					// The rest of stdout is drained after a match, so the tool is not left blocked
+					// on a full pipe while stderr is read.
+					p.StandardOutput.ReadToEnd();
 
-				// Stdout is read to its end before stderr. A tool that fills the stderr pipe while
-				// stdout is still open can block both processes; a match on stdout breaks early,
-				// and stderr is still read afterwards, so a match there overrides it.
-				while (!p.StandardError.EndOfStream)
-				{
-					string line = p.StandardError.ReadLine();
-					if(line.Trim() != "" && Regex.IsMatch(line, regexToMatch))
+					// Stdout is read to its end before stderr. A tool that fills the stderr pipe while
+					// stdout is still open can block both processes; a match on stdout breaks early,
+					// and stderr is still read afterwards, so a match there overrides it.
+					while (!p.StandardError.EndOfStream)
 					{
-						//found it, trim output and break
-						Regex r = new Regex(regexToMatch);
-						version = r.Match(line).Value;
-						break;
+						string line = p.StandardError.ReadLine();
+						if(line.Trim() != "" && Regex.IsMatch(line, regexToMatch))
+						{
+							//found it, trim output and break
+							Regex r = new Regex(regexToMatch);
+							version = r.Match(line).Value;
+							break;
+						}
 					}
 				}
 			}
