@@ -156,8 +156,11 @@ namespace PSXVCD
             if (updatable)
             {
                 // The counter only feeds the button label. For example, three outdated files give
-                // "Update 3 Files".
-                updatableFiles++;
+                // "Update 3 Files". A path that is already listed is not counted again.
+                if (!update)
+                {
+                    updatableFiles++;
+                }
                 inputFiles.Rows[id].DefaultCellStyle.BackColor = Color.PaleVioletRed;
                 inputFiles.Rows[id].DefaultCellStyle.ForeColor = Color.Black;
             }
