@@ -410,7 +410,7 @@ namespace PSXVCD
 
         private void toggleControls(bool enabled = true)
         {
-            this.Enable(enabled);
+            this.Enabled = enabled;
             inputGroup.Enabled = true;
             btnSave.Enabled = true;
             inputFiles.Enabled = true;

@@ -183,7 +183,7 @@ namespace PSXVCD
 
         private void toggleControls(bool enabled = true)
         {
-            this.Enable(enabled);
+            this.Enabled = enabled;
             inputGroup.Enabled = true;
             btnUpdate.Enabled = true;
             inputFiles.Enabled = true;
