@@ -148,7 +148,7 @@ namespace PSXVCD
 
 		public string GetMd5Hash(string binary, bool second_attempt = false)
 		{
-			string version = "unsupported";
+			string checksum = "unsupported";
 			if (!System.IO.File.Exists(binary)) { return "missing"; }
 
 			try
@@ -165,18 +165,18 @@ namespace PSXVCD
 			}
 			catch (Exception e)
 			{
-				version = e.Message;
+				checksum = e.Message;
 
 				//try temporary workaround to overcome exception 'Path too long'
 				if (!second_attempt)
 				{
 					if (!Directory.Exists(tempPath)) { Directory.CreateDirectory(tempPath); }
 					File.Copy(binary, tempPath + @"\" + System.IO.Path.GetFileName(binary), true);
-					version = GetMd5Hash(tempPath + @"\" + System.IO.Path.GetFileName(binary), true);
+					checksum = GetMd5Hash(tempPath + @"\" + System.IO.Path.GetFileName(binary), true);
 					File.Delete(tempPath + @"\" + System.IO.Path.GetFileName(binary));
 				}
 			}
-			return version;
+			return checksum;
 		}
 
 		public void log(FileToConvert fileToConvert, string msg)
@@ -193,7 +193,7 @@ namespace PSXVCD
 						fileToConvert.lastDebugMessage = msg.Trim();
 						// There is one log file per converted file, named after its file name
 						// without the extension. Files whose names differ only in extension share
-						// a log. Debug is assumed to have already created tempPath; if it hasn't,
+						// a log. Debugger is assumed to have already created tempPath; if it hasn't,
 						// the append fails and is silently skipped.
 						StreamWriter w = File.AppendText(tempPath + @"\" + System.IO.Path.GetFileNameWithoutExtension(fileToConvert.text) + ".txt");
 						w.WriteLine(String.Format("{0:G}: {1}", DateTime.Now, msg));
