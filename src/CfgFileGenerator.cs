@@ -265,11 +265,11 @@ namespace PSXVCD
                 string foundPaths = "";
                 // At most five distinct paths are listed. With eight, the dialog shows five and
                 // then "+ 3 more path(s)".
-                int x = 0;
+                int listedPaths = 0;
                 foreach (DictionaryEntry diffDir in diffPaths)
                 {
-                    x++;
-                    if (x > 5)
+                    listedPaths++;
+                    if (listedPaths > 5)
                     {
                         foundPaths = foundPaths + "+ " + (diffPaths.Count - 5) + " more path(s)" + Environment.NewLine;
                         break;
